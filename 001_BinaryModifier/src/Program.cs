@@ -100,13 +100,6 @@ namespace BinaryModifier
                 return 0;
             }
 
-            // An odd number of characters in the raw /cs text returns -1 before any region is
-            // parsed.
-            if ( ( checksum.Length % 2 ) != 0)
-            {
-                return -1;
-            }
-
             // /cs holds start,size pairs, each read as hex when prefixed "0x" and as decimal
             // otherwise; "0x100,256" gives a region from 256 to 511 with its trailer at 496 to
             // 511.
