@@ -17,7 +17,6 @@ using System.ServiceModel;
 using System.ServiceModel.Security;
 using System.Text;
 using SigningClient.Properties;
-using SigningClient.SigningService;
 
 namespace SigningClient
 {
