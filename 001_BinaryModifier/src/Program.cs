@@ -69,10 +69,10 @@ namespace BinaryModifier
                 return;
             }
 
-            // Entries are split on commas or spaces and pair up by position: /o "10,1F" with /d
-            // "FF,0" sets chunk[0x10] to 0xFF and chunk[0x1F] to 0x00.
-            string[] offsetString = offset.Trim().Split(", ".ToCharArray());
-            string[] dataString = data.Trim().Split(", ".ToCharArray());
+            // Entries are split on runs of commas and spaces and pair up by position: /o "10,1F"
+            // with /d "FF,0" sets chunk[0x10] to 0xFF and chunk[0x1F] to 0x00.
+            string[] offsetString = offset.Trim().Split(", ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            string[] dataString = data.Trim().Split(", ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 
             // If the counts differ, no byte is patched at all.
             if (offsetString.Length == dataString.Length)
@@ -103,7 +103,7 @@ namespace BinaryModifier
             // /cs holds start,size pairs, each read as hex when prefixed "0x" and as decimal
             // otherwise; "0x100,256" gives a region from 256 to 511 with its trailer at 496 to
             // 511.
-            string[] checksumString = checksum.Trim().Split(", ".ToCharArray());
+            string[] checksumString = checksum.Trim().Split(", ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             string HexFormat = "0x";
             int StartOfComputing = 0;
             int SizeofComputing = 0;
