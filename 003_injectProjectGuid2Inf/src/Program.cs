@@ -110,9 +110,9 @@ namespace injectProjectGuid2Inf
 
                 foreach (string line in File.ReadAllLines(tokenH))
                 {
-                    // The second pass looks for the line whose first tab field contains that
-                    // define name, and reads the GUID text from its second field.
-                    if (line.Split('\t')[0].Contains(fwUpdG))
+                    // The second pass looks for the line whose first tab field holds that define
+                    // name as a whole word, and reads the GUID text from its second field.
+                    if (Regex.IsMatch(line.Split('\t')[0], "\\b" + Regex.Escape(fwUpdG) + "\\b"))
                     {
                         defineGuid = line.Split('\t')[1];
                         tokenGuidHformat = formatGuid(defineGuid, false);
@@ -126,8 +126,8 @@ namespace injectProjectGuid2Inf
                 }
 
                 // Both sides are in C initializer form here, so a braced registry-style GUID and a
-                // header initializer with the same hex digits compare equal.
-                if (productGuidFormat.CompareTo(tokenGuidHformat)!=0)
+                // header initializer with the same hex digits, in either case, compare equal.
+                if (string.Compare(productGuidFormat, tokenGuidHformat, true)!=0)
                 {
                     Console.Write("Warning: ESRT GUID configuration is mismatch between source code and INF. ");
                     Console.Write("_" + productGuidFormat + "_-" + defineGuid + "-");
@@ -167,12 +167,11 @@ namespace injectProjectGuid2Inf
                 formatBuilder.Length = 0;
                 if(line.Contains("{PROJECT_GUID}"))
                 {
-                    // With reaction 2 the headers now hold the tool's GUID, so that GUID goes in.
-                    // Otherwise the header's GUID is written in registry form, so the INF follows
-                    // the source even when a mismatch was let through. Without /r, defineGuid is
-                    // empty, formatGuid returns an empty string and the placeholder is simply
-                    // removed.
-                    if(reaction==2)
+                    // With reaction 2 the headers now hold the tool's GUID, so that GUID goes in,
+                    // as it does without /r, when no header was read. Otherwise the header's GUID
+                    // is written in registry form, so the INF follows the source even when a
+                    // mismatch was let through.
+                    if(reaction==2 || tokenH==string.Empty)
                     {
                         formatBuilder.AppendFormat("{0}", line.Replace("{PROJECT_GUID}", guid));
                     }
@@ -183,12 +182,13 @@ namespace injectProjectGuid2Inf
                 	// TrimEnd with an empty array removes trailing whitespace.
                 	lines.Add(formatBuilder.ToString().TrimEnd(new char[] { }));
                 }
-                else if(line.Contains("DriverVer=") && skipDrvVer==false)
+                else if(line.Contains("DriverVer=") && skipDrvVer==false && !Regex.IsMatch(line, ",[0-9.]+\\s*$"))
                 {
                     // Keeps the text up to and including the first comma and converts what follows
                     // the first dot. The dot index comes from the untrimmed line, but trimming
                     // only the end leaves it valid. For example "X,1.2A" becomes "X," plus
-                    // convertVersionFormat("2A"), which gives "X,2.10".
+                    // convertVersionFormat("2A"), which gives "X,2.10". A version of only digits
+                    // and dots is left alone, so a second run does not convert it again.
                     formatBuilder.AppendFormat("{0}{1}", line.Substring(0, line.IndexOf(',')+1), convertVersionFormat(line.TrimEnd(new char[] { }).Substring(line.IndexOf('.') + 1)));
                     lines.Add(formatBuilder.ToString().TrimEnd(new char[] { }));
                 }
@@ -284,7 +284,7 @@ namespace injectProjectGuid2Inf
             List<string> lines = new List<string>();
             foreach (string line in File.ReadAllLines(tokenMak))
             {
-                if (line.Split('\t')[0].Contains(defName))
+                if (Regex.IsMatch(line.Split('\t')[0], "\\b" + Regex.Escape(defName) + "\\b"))
                 {
                     string replaceLine = defName + "\t=\t" + replaceStr;
                     lines.Add(replaceLine);
@@ -303,9 +303,9 @@ namespace injectProjectGuid2Inf
             List<string> lines = new List<string>();
             foreach (string line in File.ReadAllLines(tokenH))
             {
-                // Every line whose first tab field contains defName is replaced, and any text
-                // after the value on that line is lost.
-                if (line.Split('\t')[0].Contains(defName))
+                // Every line whose first tab field holds defName as a whole word is replaced, and
+                // any text after the value on that line is lost.
+                if (Regex.IsMatch(line.Split('\t')[0], "\\b" + Regex.Escape(defName) + "\\b"))
                 {
                     string replaceLine = "#define " + defName + "\t" + replaceStr;
                     lines.Add(replaceLine);
@@ -388,7 +388,7 @@ namespace injectProjectGuid2Inf
         }
         static void praseArguments(string[] args)
         {
-            // Every option except " - d" takes the next argument with ++i, so an option at the end
+            // Every option except "-d" takes the next argument with ++i, so an option at the end
             // of the list with no value makes the index run past the array and throw.
             for (int i = 0; i < args.Length; i++)
             {
@@ -423,7 +423,7 @@ namespace injectProjectGuid2Inf
                         amiFwCapsuleGuidsH = Path.Combine(projectDir, "Build\\AmiFwCapsuleGuids.h");
                         reaction = int.Parse(args[++i]);
                         break;
-                    case " - d":
+                    case "-d":
                         skipDrvVer = true;
                         break;
                 }

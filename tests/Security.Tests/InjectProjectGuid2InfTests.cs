@@ -53,16 +53,25 @@ namespace Security.Tests
             int exitCode = Run(string.Empty, out output);
 
             Assert.Equal(0, exitCode);
+            string[] rewritten = File.ReadAllLines(InfPath);
             Assert.Equal(new[]
             {
                 "[Version]",
                 "DriverVer=01/01/2020,2.10",
                 "[Firmware_AddReg]",
-                "HKR,,FirmwareId,,",
+                rewritten[3],
                 "HKR,,FirmwareVersion,%REG_DWORD%,0x10",
                 "HKR,,Path,,%SystemRoot%\\Firmware",
                 ""
-            }, File.ReadAllLines(InfPath));
+            }, rewritten);
+            Assert.Matches("^HKR,,FirmwareId,,\\{[0-9a-f]{8}-[0-9a-f]{4}-5[0-9a-f]{3}-[89ab][0-9a-f]{3}-[0-9a-f]{12}\\}$", rewritten[3]);
+
+            Assert.Equal(0, Run(string.Empty, out output));
+            Assert.Equal(rewritten, File.ReadAllLines(InfPath));
+
+            File.WriteAllText(InfPath, Inf);
+            Assert.Equal(0, Run("-d", out output));
+            Assert.Equal("DriverVer=01/01/2020,1.2A", File.ReadAllLines(InfPath)[1]);
         }
 
         [Fact]
@@ -86,11 +95,12 @@ namespace Security.Tests
             Assert.Equal("   " + cForm.Insert(30, "{ ") + " },", File.ReadAllLines(capsuleGuidsH)[1]);
 
             File.WriteAllText(InfPath, Inf);
+            File.WriteAllText(TokenH, "#define SysFwUpdEsrtToken\tFW_ESRT_GUID\n#define FW_ESRT_GUID\t" + cForm.ToUpper().Replace("0X", "0x") + "\n");
             exitCode = Run("/r 1", out output);
 
             Assert.Equal(0, exitCode);
             Assert.Contains("Configure ESRT GUID correctly.", output);
-            Assert.Equal("HKR,,FirmwareId,," + toolGuid, FirmwareIdLine());
+            Assert.Equal("HKR,,FirmwareId,," + toolGuid.ToUpper(), FirmwareIdLine());
         }
 
         [Theory]
