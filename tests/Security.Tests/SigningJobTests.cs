@@ -81,7 +81,10 @@ namespace Security.Tests
         [Fact]
         public void NamesTheProjectGuidOfANonStandardRun()
         {
-            string output = Run("/c /p 11111111-2222-3333-4444-555555555555 /t NonAptio /i " + WriteImage("image.bin", image) + " /o " + Output);
+            string layout = WriteImage("layout.txt", Encoding.ASCII.GetBytes("layout"));
+
+            string output = Run("/c /p 11111111-2222-3333-4444-555555555555 /t NonAptio /i " + WriteImage("image.bin", image) + " /l " + layout +
+                " /mc \"BIOS;Debug\" /o " + Output + " /n sfb");
 
             Assert.Contains("Signed image written to output file successfully", output);
             Assert.Contains("Active project GUID : 11111111-2222-3333-4444-555555555555", Report());
@@ -99,10 +102,12 @@ namespace Security.Tests
             Assert.Contains("Signing options     : SecureFlash", Report());
         }
 
-        [Fact]
-        public void ShowsTheConfiguredSigningKeysOfTheImagesProject()
+        [Theory]
+        [InlineData("")]
+        [InlineData("/t NonAptio ")]
+        public void ShowsTheConfiguredSigningKeysOfTheImagesProject(string projectTypeSwitch)
         {
-            string output = Run("/i " + FirmwareImage(AlphaGuid) + " /n sq");
+            string output = Run(projectTypeSwitch + "/i " + FirmwareImage(AlphaGuid) + " /n sq");
 
             Assert.Contains("Configured signing options:\n   Project Type                : NonAptio\n   Project GUID                : " + AlphaGuid +
                 "\n   Secure Flash Key            : Configured\n   Secure Flash Revocation Key : Not configured\n   Secure Boot Key             : Configured", output);

@@ -6,7 +6,7 @@
  * type, builds SignParams through LoadSignParams and GetCurrentModuleConfig, and then makes the
  * service calls in a fixed order: SetActiveProjectGuid, SetInputFileTypes, ReceiveFirmware,
  * ReceiveFirmwareLayout, ImageSigning and CleanUp. The signed image and a report are written next
- * to the output path. The input streams are closed in a finally block.
+ * to the output path. The input streams and the client are closed in a finally block.
  */
 using System;
 using System.Collections.Generic;
@@ -30,9 +30,9 @@ namespace SigningClient
         /// <summary>
         /// Upper bound on argument tokens, counting both switches and their values. For example,
         /// "/t X /i a.bin /l b.txt /mc m;l /o out.bin /n sfb" is 12 tokens, which leaves room for
-        /// /v and /c.
+        /// /v and "/c /p GUID".
         /// </summary>
-        private const int MAX_ARGS = 14;
+        private const int MAX_ARGS = 16;
         private const int MIN_ARGS = 1;
         private const int MAX_BUFFER_SIZE = 65536;
         /// <summary>
@@ -605,8 +605,9 @@ namespace SigningClient
 
         /// <summary>
         /// Drives one run over the shared client. The inner try turns service and firmware errors
-        /// into console messages. The outer finally closes any input streams that were opened. A
-        /// query returns right after printing, without opening files.
+        /// into console messages. The outer finally closes any input streams that were opened and
+        /// the client, also after an early return. A query returns right after printing, without
+        /// opening files.
         /// </summary>
         private void PerformSigning()
         {
@@ -641,10 +642,11 @@ namespace SigningClient
                         string projectName = string.Empty;
                         SigningService.ProjectKeyAssoc projKeyAssoc = null;
 
-                        // When no /t is given, the project is found from the image itself: the
-                        // firmware GUID read from the file is mapped to a project name, then to
-                        // its key association. A run stops if no keys at all are configured.
-                        if (string.IsNullOrEmpty(projectType))
+                        // When no /t is given, or "sq" asks for the configured keys, the project is
+                        // found from the image itself: the firmware GUID read from the file is
+                        // mapped to a project name, then to its key association. A run stops if no
+                        // keys at all are configured.
+                        if (string.IsNullOrEmpty(projectType) || !outputFileNeeded)
                         {
                             Firmware firmware = new Firmware(sFirmwareImage, -1);
                             projectName = client.GetProjectName(firmware.GetFWGuid());
@@ -676,7 +678,7 @@ namespace SigningClient
 
                         // Option checks against configured keys run only when the project came
                         // from the image, because only then is projKeyAssoc fetched.
-                        if (!string.IsNullOrEmpty(signingOption) && string.IsNullOrEmpty(projectType))
+                        if (!string.IsNullOrEmpty(signingOption) && projKeyAssoc != null)
                         {
                             // "sq" prints which keys are configured and returns before anything is
                             // uploaded.
@@ -763,20 +765,20 @@ namespace SigningClient
                     layoutStream.Close();
                     layoutStream = null;
                 }
-            }
 
-            // An Opened client is closed politely. A Faulted one can only be aborted, because
-            // Close on a faulted channel throws.
-            if (client != null)
-            {
-                switch (client.State)
+                // An Opened client is closed politely. A Faulted one can only be aborted, because
+                // Close on a faulted channel throws.
+                if (client != null)
                 {
-                    case CommunicationState.Opened:
-                        client.Close();
-                        break;
-                    case CommunicationState.Faulted:
-                        client.Abort();
-                        break;
+                    switch (client.State)
+                    {
+                        case CommunicationState.Opened:
+                            client.Close();
+                            break;
+                        case CommunicationState.Faulted:
+                            client.Abort();
+                            break;
+                    }
                 }
             }
         }

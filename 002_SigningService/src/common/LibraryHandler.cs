@@ -131,6 +131,7 @@ namespace common
                     status = false;
                 }
             }
+            libraryHandles.Clear();
 
             return status;
         }
