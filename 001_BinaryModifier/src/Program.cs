@@ -31,7 +31,7 @@ namespace BinaryModifier
 
             FileInfo f1 = new FileInfo(filename);
             long length = f1.Length;
-            int Crc32 = 0;
+            int exitCode = 0;
             using (FileStream fs = File.Open(filename, FileMode.Open, FileAccess.ReadWrite))
             {
                 byte[] chunk = new byte[length];
@@ -40,7 +40,7 @@ namespace BinaryModifier
 
                 DoWorkOnChunk(ref chunk);
                 //Calcualte CRC32
-                Crc32 = CalculateChecksum(ref chunk);
+                exitCode = CalculateChecksum(ref chunk);
 
                 // Seeking back to the start recorded before the read makes the write overwrite the
                 // original bytes in place, so the file length is unchanged.
@@ -49,7 +49,7 @@ namespace BinaryModifier
                 Console.WriteLine( string.Format("BinaryEditor write {0} successfully.", filename ) );
             }
 
-            return Crc32;
+            return exitCode;
 
         }
 
@@ -136,7 +136,7 @@ namespace BinaryModifier
 
                     // The CRC covers the whole region, including the trailer, which must still be
                     // all 0xFF at this point.
-                    UInt32 crc32 = (UInt32)Crc32Algorithm.Compute(chunk, StartOfComputing, SizeofComputing);
+                    UInt32 crc32 = Crc32Algorithm.Compute(chunk, StartOfComputing, SizeofComputing);
 
                     /* Save crc32 to last 4 Byte in CaculateChecksum */
                     byte[] chunkRangeCrc32 = BitConverter.GetBytes(crc32);
