@@ -63,8 +63,7 @@ namespace common
                     HashAlgorithm hashAlgorithm = HashAlgorithm.Create("SHA1");
                     byte[] storedhash = hashAlgorithm.ComputeHash(File.ReadAllBytes(libraryFilePath));
                     byte[] resourceHash = hashAlgorithm.ComputeHash(resourceData);
-                    bool status1 = storedhash.SequenceEqual(resourceHash);
-                    if (!status1)
+                    if (!storedhash.SequenceEqual(resourceHash))
                     {
                         // A file whose bytes differ from the resource is overwritten with the
                         // resource bytes.
