@@ -179,8 +179,7 @@ namespace injectProjectGuid2Inf
                     {
                         formatBuilder.AppendFormat("{0}", line.Replace("{PROJECT_GUID}", formatGuid(defineGuid, true)));
                     }
-                	// TrimEnd with an empty array removes trailing whitespace.
-                	lines.Add(formatBuilder.ToString().TrimEnd(new char[] { }));
+                    lines.Add(formatBuilder.ToString().TrimEnd());
                 }
                 else if(line.Contains("DriverVer=") && skipDrvVer==false && !Regex.IsMatch(line, ",[0-9.]+\\s*$"))
                 {
@@ -189,13 +188,13 @@ namespace injectProjectGuid2Inf
                     // only the end leaves it valid. For example "X,1.2A" becomes "X," plus
                     // convertVersionFormat("2A"), which gives "X,2.10". A version of only digits
                     // and dots is left alone, so a second run does not convert it again.
-                    formatBuilder.AppendFormat("{0}{1}", line.Substring(0, line.IndexOf(',')+1), convertVersionFormat(line.TrimEnd(new char[] { }).Substring(line.IndexOf('.') + 1)));
-                    lines.Add(formatBuilder.ToString().TrimEnd(new char[] { }));
+                    formatBuilder.AppendFormat("{0}{1}", line.Substring(0, line.IndexOf(',')+1), convertVersionFormat(line.TrimEnd().Substring(line.IndexOf('.') + 1)));
+                    lines.Add(formatBuilder.ToString().TrimEnd());
                 }
                 else if(line.Contains("{SYSTEM_ROOT}"))
                 {
                     formatBuilder.AppendFormat("{0}", line.Replace("{SYSTEM_ROOT}", "%SystemRoot%"));
-                    lines.Add(formatBuilder.ToString().TrimEnd(new char[] { }));
+                    lines.Add(formatBuilder.ToString().TrimEnd());
                 }
                 else if (line.Contains("%REG_DWORD%")&&!line.Contains(",0x"))
                 {
@@ -204,7 +203,7 @@ namespace injectProjectGuid2Inf
                     // second run does not convert them again, and a value that is not a number
                     // makes int.Parse throw.
                     formatBuilder.AppendFormat("{0}0x{1:x2}", line.Substring(0,line.LastIndexOf(',') + 1),int.Parse(line.Substring(line.LastIndexOf(',') + 1)));
-                    lines.Add(formatBuilder.ToString().TrimEnd(new char[] { }));
+                    lines.Add(formatBuilder.ToString().TrimEnd());
                 }
                 else if (line.StartsWith("{EOL}"))
                 {
@@ -213,7 +212,7 @@ namespace injectProjectGuid2Inf
                 }
                 else
                 {
-                    lines.Add(line.TrimEnd(new char[] { }));
+                    lines.Add(line.TrimEnd());
                 }
             }
 
